@@ -1,0 +1,203 @@
+using System;
+using System.Dynamic;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Xml;
+using SautinSoft.Document;
+using SautinSoft.Document.MailMerging;
+using System.Windows.Forms;
+
+namespace DocNet
+{
+
+    /// <summary>
+    /// Fills a Word template by mail merge from an XML document with a header section, a list of
+    /// articles with price levels, contacts and agents, then saves and opens the result.
+    /// </summary>
+    public class WNCLLPS
+    {
+        /// <summary>
+        /// The XML must already be loaded and validated; fileXML is only copied to a local. Any
+        /// exception is shown in a message box and logged, so a missing element stops the merge
+        /// without throwing to the caller.
+        /// </summary>
+        public static void MergeDocx(string templateDOC, string fileXML, string ext, XmlDocument xmlDoc)
+        {
+            try
+            {
+                string FileName = fileXML;
+                string pathGeneratedFiles = Properties.Settings.Default.pathGeneratedFiles;
+
+                // Takes the first Cliente element anywhere in the document; its text becomes the
+                // start of the output file name.
+                string Cliente = xmlDoc.GetElementsByTagName("Cliente")[0].InnerText;
+
+
+                // Header and body paths are relative to LastChild, which is taken as the root
+                // element; an empty list makes intestazLis[0] null and the first SelectSingleNode
+                // below throws.
+                XmlNodeList intestazLis = xmlDoc.LastChild.SelectNodes("Intestazione");
+
+                var intestazione = intestazLis[0];
+
+                XmlNodeList Articoli = xmlDoc.LastChild.SelectNodes("Corpo/Articoli/Articolo");
+                // An ExpandoObject viewed as a dictionary lets field names be built at run time,
+                // one key per merge field in the template.
+                dynamic listaSostituzioni = new ExpandoObject();
+
+
+                var listaArticoli = (IDictionary<string, object>)listaSostituzioni;
+                listaArticoli.Add("NomeDocumento", DateTime.Now.ToString("yyyyMMdd"));
+                // Each header element is required: a missing one yields null and InnerText throws,
+                // which aborts the whole merge.
+                listaArticoli.Add("CodiceCliente", intestazione.SelectSingleNode("CodiceCliente").InnerText);
+                listaArticoli.Add("Cliente", intestazione.SelectSingleNode("Cliente").InnerText );
+                listaArticoli.Add("Descrizione", intestazione.SelectSingleNode("Descrizione").InnerText);
+                listaArticoli.Add("Indirizzo", intestazione.SelectSingleNode("Indirizzo").InnerText);
+                listaArticoli.Add("Cap", intestazione.SelectSingleNode("Cap").InnerText);
+                listaArticoli.Add("Localita", intestazione.SelectSingleNode("Localita").InnerText);
+                listaArticoli.Add("Provincia", intestazione.SelectSingleNode("Provincia").InnerText);
+                listaArticoli.Add("CF", intestazione.SelectSingleNode("CF").InnerText);
+                listaArticoli.Add("PIva", intestazione.SelectSingleNode("PIva").InnerText);
+                listaArticoli.Add("Telefono", intestazione.SelectSingleNode("Telefono").InnerText);
+                listaArticoli.Add("Fax", intestazione.SelectSingleNode("Fax").InnerText);
+                listaArticoli.Add("Nazione", intestazione.SelectSingleNode("Nazione").InnerText);
+                listaArticoli.Add("AttenzioneDi", intestazione.SelectSingleNode("AttenzioneDi").InnerText);
+                listaArticoli.Add("Data", intestazione.SelectSingleNode("Data").InnerText);
+                // These three are read with GetElementsByTagName, so they may sit anywhere in the
+                // document; the first match wins.
+                listaArticoli.Add("Pagamento", xmlDoc.GetElementsByTagName("Pagamento")[0].InnerText);
+                listaArticoli.Add("Sconti", xmlDoc.GetElementsByTagName("Sconti")[0].InnerText);
+                listaArticoli.Add("Firma", xmlDoc.GetElementsByTagName("Firma")[0].InnerText);
+
+                string descrizione = string.Empty;
+                string composizione = string.Empty;
+
+                // Article fields are numbered by position from zero, so the template needs fields
+                // DESCRIZIONE0, DESCRIZIONE1 and so on up to the highest article it shows.
+                for (int i = 0; i < Articoli.Count; i++)
+                {
+                    var articolo = Articoli[i];
+
+                    descrizione = articolo.SelectSingleNode("Descrizione").InnerText;
+                    composizione = articolo.SelectSingleNode("Composizione").InnerText;
+
+                    // Add throws on a duplicate key, so every name built in these loops must be
+                    // unique across the whole dictionary.
+                    listaArticoli.Add("DESCRIZIONE" + i.ToString(), descrizione);
+                    listaArticoli.Add("COMPOSIZIONE" + i.ToString(), composizione);
+
+                    XmlNodeList LivelliPrz = articolo.SelectNodes("LivelliPrz/Livello");
+
+                    // Price fields join the article index and the level index without a separator,
+                    // so article 1 level 2 gives PREZZO12, the same key as article 12 level 0;
+                    // that pair would make Add throw.
+                    for (int l = 0; l < LivelliPrz.Count; l++)
+                    {
+                        var livello = LivelliPrz[l];
+
+                        listaArticoli.Add("PREZZO" + i.ToString() + l.ToString(), livello.SelectSingleNode("Prezzo").InnerText);
+                        listaArticoli.Add("COLORE" + i.ToString() + l.ToString(), livello.SelectSingleNode("Colore").InnerText);
+                        listaArticoli.Add("INIZIOVAL" + i.ToString() + l.ToString(), livello.SelectSingleNode("DataInizioVal").InnerText);
+                        listaArticoli.Add("FINEVAL" + i.ToString() + l.ToString(), livello.SelectSingleNode("DataFineVal").InnerText);
+                    }
+                }
+
+                //REFERENTI
+                XmlNodeList Referenti = xmlDoc.LastChild.SelectNodes("Corpo/Referenti/Referente");
+
+                for (int i = 0; i < Referenti.Count; i++)
+                {
+                    var referente = Referenti[i];
+
+                    // Blank contact values become a single space, presumably so the field counts
+                    // as filled; the empty-paragraph and unused-field cleanup below then leaves
+                    // the line in place.
+                    listaArticoli.Add("RIntestatario" + i.ToString(), TestoOppure(referente, "RIntestatario", " "));
+                    listaArticoli.Add("RTelefono" + i.ToString(), TestoOppure(referente, "RTelefono", " "));
+                    listaArticoli.Add("RFax" + i.ToString(), TestoOppure(referente, "RFax", " "));
+                    listaArticoli.Add("RMobile" + i.ToString(), TestoOppure(referente, "RMobile", " "));
+                    listaArticoli.Add("REmail" + i.ToString(), TestoOppure(referente, "REmail", " "));
+                }
+
+                //AGENTI
+                XmlNodeList Agenti = xmlDoc.LastChild.SelectNodes("Corpo/Agenti/Agente");
+
+                for (int i = 0; i < Agenti.Count; i++)
+                {
+                    var agenti = Agenti[i];
+
+                    listaArticoli.Add("ADescrizione" + i.ToString(), TestoOppure(agenti, "ADescrizione", " "));
+                    listaArticoli.Add("AIndirizzo" + i.ToString(), TestoOppure(agenti, "AIndirizzo", " "));
+                    // ACap alone falls back to an empty string, so a blank postcode is treated
+                    // like any other empty value by the cleanup options.
+                    listaArticoli.Add("ACap" + i.ToString(), TestoOppure(agenti, "ACap", ""));
+                    listaArticoli.Add("ALocalita" + i.ToString(), TestoOppure(agenti, "ALocalita", " "));
+                    listaArticoli.Add("ATelefono" + i.ToString(), TestoOppure(agenti, "ATelefono", " "));
+                    listaArticoli.Add("AFax" + i.ToString(), TestoOppure(agenti, "AFax", " "));
+                    listaArticoli.Add("AMobile" + i.ToString(), TestoOppure(agenti, "AMobile", " "));
+                    listaArticoli.Add("AEmail" + i.ToString(), TestoOppure(agenti, "AEmail", " "));
+                    listaArticoli.Add("AWeb" + i.ToString(), TestoOppure(agenti, "AWeb", " "));
+                }
+
+                // A single entry maps the client name to the template; the output file takes its
+                // name from the key.
+                Dictionary<string, string> Files = new Dictionary<string, string>
+            {
+                { Cliente, templateDOC }
+            };
+
+                foreach (KeyValuePair<string, string> entry in Files)
+                {
+                    var document = DocumentCore.Load(entry.Value);
+
+                    // Options must be set before Execute; they drop fields, rows, paragraphs and
+                    // regions the data did not fill, which is how unused numbered slots in the
+                    // template disappear.
+                    document.MailMerge.ClearOptions = MailMergeClearOptions.RemoveUnusedFields
+                    | MailMergeClearOptions.RemoveEmptyTableRows
+                    | MailMergeClearOptions.RemoveEmptyParagraphs
+                    | MailMergeClearOptions.RemoveUnusedRegions;
+
+                    document.MailMerge.Execute(listaArticoli);
+
+                    // An empty extension falls back to .docx, which also sets the save format.
+                    if (string.IsNullOrEmpty(ext))
+                        ext = ".docx";
+
+                    // The name is client and date only, so a second run on the same day for the
+                    // same client overwrites the earlier file.
+                    string filename = $"{entry.Key}-{DateTime.Now.ToString("yyyyMMdd")}{ext}";
+                    document.Save(pathGeneratedFiles + filename);
+                    // Opens the saved file with the program the shell associates with its
+                    // extension.
+                    Process.Start(pathGeneratedFiles + filename);
+
+                    Logs.WriteLog(Enums.enmErrorsType.info.ToString(), pathGeneratedFiles + filename + " creato correttamente");
+
+
+                }
+               
+
+            }
+            catch (Exception e)
+            {
+                MessageBox.Show(e.Message);
+                Logs.WriteLog(Enums.enmErrorsType.error.ToString(), e.Message);
+            }
+
+
+
+        }
+
+        /// <summary>
+        /// Returns the text of a required child, or valoreVuoto when that text is empty or only
+        /// whitespace; a missing child throws.
+        /// </summary>
+        private static string TestoOppure(XmlNode nodo, string nomeNodo, string valoreVuoto)
+        {
+            string testo = nodo.SelectSingleNode(nomeNodo).InnerText;
+            return !string.IsNullOrWhiteSpace(testo) ? testo : valoreVuoto;
+        }
+    }
+}
