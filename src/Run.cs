@@ -18,11 +18,11 @@ namespace DocNet
 
             string fileXML;
             string templateDOCX;
-            string pathTempDOCX = DocNet.Properties.Settings.Default.pathFileDOCX+"\\";
-            string pathTempXML = DocNet.Properties.Settings.Default.pathFileXML+"\\";
-            // The schema file shares the function name, for example XML\WNCLLPS.xsd, relative to
+            string pathTempDOCX = DocNet.Properties.Settings.Default.pathFileDOCX+"/";
+            string pathTempXML = DocNet.Properties.Settings.Default.pathFileXML+"/";
+            // The schema file shares the function name, for example XML/WNCLLPS.xsd, relative to
             // the working directory.
-            string schemaFileName = "XML\\" + bradarenFunction + ".xsd";
+            string schemaFileName = "XML/" + bradarenFunction + ".xsd";
 
             
 

@@ -1,5 +1,6 @@
 using System.Net;
 using System;
+using System.Diagnostics;
 
 namespace DocNet
 {
@@ -23,6 +24,18 @@ namespace DocNet
             catch (Exception){
                 return false;
             }
+        }
+
+        /// <summary>
+        /// Opens a file with the program the desktop associates with it: the shell on Windows,
+        /// xdg-open on Unix, where Mono would try to execute the file itself.
+        /// </summary>
+        public static void OpenFile(string path)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start("xdg-open", "\"" + path + "\"");
+            else
+                Process.Start(path);
         }
     }
 }

@@ -171,7 +171,7 @@ namespace DocNet
                     document.Save(pathGeneratedFiles + filename);
                     // Opens the saved file with the program the shell associates with its
                     // extension.
-                    Process.Start(pathGeneratedFiles + filename);
+                    Utility.OpenFile(pathGeneratedFiles + filename);
 
                     Logs.WriteLog(Enums.enmErrorsType.info.ToString(), pathGeneratedFiles + filename + " creato correttamente");
 

@@ -101,7 +101,7 @@ namespace DocNet
                 // day; a rerun overwrites it.
                 string filename = $"{entry.Key}-{myData.NomeDocumento}{ext}";
                 document.Save(pathGeneratedFiles + filename);
-                Process.Start(pathGeneratedFiles + filename);
+                Utility.OpenFile(pathGeneratedFiles + filename);
 
                 Logs.WriteLog(Enums.enmErrorsType.info.ToString(), pathGeneratedFiles + filename + " creato correttamente");
             }

@@ -63,7 +63,7 @@ namespace DocNet.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("XML\\WNCZTEST.xml")]
+        [global::System.Configuration.DefaultSettingValueAttribute("XML/WNCZTEST.xml")]
         public string debuFileXML {
             get {
                 return ((string)(this["debuFileXML"]));
@@ -75,7 +75,7 @@ namespace DocNet.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("DOCX\\WNCZTEST.docx")]
+        [global::System.Configuration.DefaultSettingValueAttribute("DOCX/WNCZTEST.docx")]
         public string debugFileDOCX {
             get {
                 return ((string)(this["debugFileDOCX"]));
@@ -87,7 +87,7 @@ namespace DocNet.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("GeneratedFiles\\")]
+        [global::System.Configuration.DefaultSettingValueAttribute("GeneratedFiles/")]
         public string pathGeneratedFiles {
             get {
                 return ((string)(this["pathGeneratedFiles"]));
