@@ -37,27 +37,14 @@ namespace DocNet.Tests
         public void The_update_check_runs_once_a_calendar_day()
         {
             Workspace.Create();
-            var console = Console.Out;
-            var output = new StringWriter();
-            Console.SetOut(output);
-            try
-            {
-                // The first check of all only writes the marker.
-                UpdatePrg.CheckNewVersion();
-                Assert.Equal(string.Empty, output.ToString());
 
-                MarkLastCheckYesterday("updateCheckData.xml");
-                UpdatePrg.CheckNewVersion();
-                Assert.Contains("Update check started", output.ToString());
+            // The first check of all only writes the marker.
+            Assert.Equal(string.Empty, Workspace.Printed(() => UpdatePrg.CheckNewVersion()));
 
-                output.GetStringBuilder().Clear();
-                UpdatePrg.CheckNewVersion();
-                Assert.Equal(string.Empty, output.ToString());
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
+            MarkLastCheckYesterday("updateCheckData.xml");
+            Assert.Contains("Update check started", Workspace.Printed(() => UpdatePrg.CheckNewVersion()));
+
+            Assert.Equal(string.Empty, Workspace.Printed(() => UpdatePrg.CheckNewVersion()));
         }
     }
 }

@@ -1,5 +1,4 @@
 using DocNet.Properties;
-using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -13,8 +12,6 @@ namespace DocNet.Tests
         public void The_screen_edits_and_saves_the_settings_runs_the_debug_merge_and_forces_an_update_check()
         {
             Workspace.Create();
-            var console = Console.Out;
-            var output = new StringWriter();
             int days = Settings.Default.dayToDelFiles;
             using (var dashboard = new Dashboard())
             {
@@ -31,13 +28,10 @@ namespace DocNet.Tests
                     Assert.Equal(string.Empty, Workspace.Messages(() => Button("Test").PerformClick()));
                     Assert.True(File.Exists($"GeneratedFiles/Rossi Tessuti-{Workspace.Today}.docx"));
 
-                    Console.SetOut(output);
-                    Button("Check updates").PerformClick();
-                    Assert.Contains("Update check started", output.ToString());
+                    Assert.Contains("Update check started", Workspace.Printed(() => Button("Check updates").PerformClick()));
                 }
                 finally
                 {
-                    Console.SetOut(console);
                     Settings.Default.dayToDelFiles = days;
                     Settings.Default.Save();
                 }

@@ -75,6 +75,23 @@ namespace DocNet.Tests
             return text;
         }
 
+        /// <summary>Runs the action and returns what it printed to standard output.</summary>
+        public static string Printed(Action action)
+        {
+            var console = Console.Out;
+            var output = new StringWriter();
+            Console.SetOut(output);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            return output.ToString();
+        }
+
         /// <summary>The text of each table row of a document, its cells joined by '|'.</summary>
         public static string[] Rows(string docx)
         {
