@@ -31,6 +31,7 @@ namespace DocNet
                 
                     Logs.WriteLog(Enums.enmErrorsType.alert.ToString(), $"{XMLFilePath} is not an.xml file!");
 
+                fs.Dispose();
                 return Tuple.Create<bool,XmlDocument>(false, xmlDoc);
             }
             else if (Path.GetExtension(XSDFilePath) != ".xsd")
@@ -38,13 +39,14 @@ namespace DocNet
                 MessageBox.Show($"{XSDFilePath} is not an.xsd file!");
 
                 Logs.WriteLog(Enums.enmErrorsType.alert.ToString(), $"{XSDFilePath} is not an.xsd file!");
+                fs.Dispose();
                 return Tuple.Create<bool, XmlDocument>(false, xmlDoc);
             }
 
             XmlSchemaSet schemaSet = new XmlSchemaSet();
 
-            // An empty target namespace means the schema's own target namespace is used.
-            schemaSet.Add("", XSDFilePath);
+            // A null target namespace means the schema's own target namespace is used.
+            schemaSet.Add(null, XSDFilePath);
 
 
            
@@ -53,9 +55,9 @@ namespace DocNet
 
             try
             {
-                // Files without a UTF-8 byte order mark are read as raw bytes and decoded as
-                // UTF-8, which ignores the declared encoding in the XML.
-                if (GetFileEncoding(fs) != Encoding.UTF8)
+                // Files without a byte order mark are read as raw bytes and decoded as UTF-8,
+                // which ignores the declared encoding in the XML.
+                if (GetFileEncoding(fs) == Encoding.ASCII)
                 {
                     var readData = File.ReadAllBytes(XMLFilePath);
                     string text = Encoding.UTF8.GetString(readData);

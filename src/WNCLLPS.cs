@@ -2,6 +2,7 @@ using System;
 using System.Dynamic;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Xml;
 using SautinSoft.Document;
 using SautinSoft.Document.MailMerging;
@@ -89,17 +90,19 @@ namespace DocNet
 
                     XmlNodeList LivelliPrz = articolo.SelectNodes("LivelliPrz/Livello");
 
-                    // Price fields join the article index and the level index without a separator,
-                    // so article 1 level 2 gives PREZZO12, the same key as article 12 level 0;
-                    // that pair would make Add throw.
+                    // Price fields join the article index and the level index, so article 1 level 2
+                    // gives PREZZO12 and article 12 level 0 gives PREZZO120. A level index of 10 or
+                    // more is set off by an underscore (PREZZO1_10), as joined it would give the same
+                    // key as another article's level (article 11 level 0 is PREZZO110).
                     for (int l = 0; l < LivelliPrz.Count; l++)
                     {
                         var livello = LivelliPrz[l];
+                        string indici = i.ToString() + (l < 10 ? "" : "_") + l.ToString();
 
-                        listaArticoli.Add("PREZZO" + i.ToString() + l.ToString(), livello.SelectSingleNode("Prezzo").InnerText);
-                        listaArticoli.Add("COLORE" + i.ToString() + l.ToString(), livello.SelectSingleNode("Colore").InnerText);
-                        listaArticoli.Add("INIZIOVAL" + i.ToString() + l.ToString(), livello.SelectSingleNode("DataInizioVal").InnerText);
-                        listaArticoli.Add("FINEVAL" + i.ToString() + l.ToString(), livello.SelectSingleNode("DataFineVal").InnerText);
+                        listaArticoli.Add("PREZZO" + indici, livello.SelectSingleNode("Prezzo").InnerText);
+                        listaArticoli.Add("COLORE" + indici, livello.SelectSingleNode("Colore").InnerText);
+                        listaArticoli.Add("INIZIOVAL" + indici, livello.SelectSingleNode("DataInizioVal").InnerText);
+                        listaArticoli.Add("FINEVAL" + indici, livello.SelectSingleNode("DataFineVal").InnerText);
                     }
                 }
 
@@ -166,8 +169,9 @@ namespace DocNet
                         ext = ".docx";
 
                     // The name is client and date only, so a second run on the same day for the
-                    // same client overwrites the earlier file.
-                    string filename = $"{entry.Key}-{DateTime.Now.ToString("yyyyMMdd")}{ext}";
+                    // same client overwrites the earlier file; a character that a file name cannot
+                    // hold, such as a path separator, becomes an underscore.
+                    string filename = $"{string.Join("_", entry.Key.Split(Path.GetInvalidFileNameChars()))}-{DateTime.Now.ToString("yyyyMMdd")}{ext}";
                     document.Save(pathGeneratedFiles + filename);
                     // Opens the saved file with the program the shell associates with its
                     // extension.

@@ -1,4 +1,6 @@
 using System.IO;
+using System.Linq;
+using System.Xml.Linq;
 using Xunit;
 
 namespace DocNet.Tests
@@ -51,6 +53,20 @@ namespace DocNet.Tests
                 Assert.Contains(text, body);
             Assert.DoesNotContain("MERGEFIELD", body);
             Assert.Contains(docx + " creato correttamente", File.ReadAllText(Path.Combine(dir, "DocNet.log")));
+
+            // Twelve articles, the second with eleven price levels: its level 10 and article 11's
+            // level 0 each need a field name of their own.
+            var xml = XDocument.Load("XML/WNCLLPS-TEST.xml");
+            var twill = xml.Descendants("Articolo").Last();
+            for (int n = 0; n < 10; n++)
+            {
+                twill.Parent.Add(new XElement(twill));
+                twill.Element("LivelliPrz").Add(new XElement(twill.Element("LivelliPrz").Element("Livello")));
+            }
+            xml.Save("XML/WNCLLPS-TEST.xml");
+            File.Delete(docx);
+            Assert.Equal(string.Empty, Workspace.Messages(() => Run.Start(".docx", "WNCLLPS", "WNCLLPS-TEST", "IT")));
+            Assert.True(File.Exists(docx));
         }
 
         [Fact]
