@@ -16,7 +16,7 @@ namespace DocNet
             try
             {
                 WebRequest request = WebRequest.Create(url);
-                var response = (HttpWebResponse)request.GetResponse();
+                var response = request.GetResponse();
                 response.Close();
 
                 return true;

@@ -121,7 +121,7 @@ namespace DocNet
             using (FS)
             {
                 // A file shorter than four bytes leaves the rest zero.
-                FS.Read(bom, 0, 4);
+                FS.Read(bom, 0, bom.Length);
             }
 
             if (bom[0] == 0x2b && bom[1] == 0x2f && bom[2] == 0x76) return Encoding.UTF7;

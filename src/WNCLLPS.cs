@@ -18,7 +18,7 @@ namespace DocNet
     public class WNCLLPS
     {
         /// <summary>
-        /// The XML must already be loaded and validated; fileXML is only copied to a local. Any
+        /// The XML must already be loaded and validated; fileXML is not read. Any
         /// exception is shown in a message box and logged, so a missing element stops the merge
         /// without throwing to the caller.
         /// </summary>
@@ -26,7 +26,6 @@ namespace DocNet
         {
             try
             {
-                string FileName = fileXML;
                 string pathGeneratedFiles = Properties.Settings.Default.pathGeneratedFiles;
 
                 // Takes the first Cliente element anywhere in the document; its text becomes the
@@ -44,10 +43,7 @@ namespace DocNet
                 XmlNodeList Articoli = xmlDoc.LastChild.SelectNodes("Corpo/Articoli/Articolo");
                 // An ExpandoObject viewed as a dictionary lets field names be built at run time,
                 // one key per merge field in the template.
-                dynamic listaSostituzioni = new ExpandoObject();
-
-
-                var listaArticoli = (IDictionary<string, object>)listaSostituzioni;
+                IDictionary<string, object> listaArticoli = new ExpandoObject();
                 listaArticoli.Add("NomeDocumento", DateTime.Now.ToString("yyyyMMdd"));
                 // Each header element is required: a missing one yields null and InnerText throws,
                 // which aborts the whole merge.

@@ -20,7 +20,6 @@ namespace DocNet
         {
             try
             {
-                string FileName = fileXML;
                 string pathGeneratedFiles = Properties.Settings.Default.pathGeneratedFiles;
 
                 // Each header value is the first element of that name anywhere in the document; a
@@ -45,10 +44,7 @@ namespace DocNet
 
                 XmlNodeList Records = xmlDoc.GetElementsByTagName("Records");
 
-                dynamic listaStampa = new ExpandoObject();
-
-
-            var dynDictionary = (IDictionary<string, object>)listaStampa;
+                IDictionary<string, object> dynDictionary = new ExpandoObject();
 
 
                 string Articolo = string.Empty;
@@ -59,8 +55,6 @@ namespace DocNet
                 // either than Records gives a null and throws.
                 for (int i = 0; i < Records.Count; i++) 
                 { 
-                    var record = Records[i].InnerText;
-
                     Articolo = xmlDoc.GetElementsByTagName("Articolo")[i].InnerText;
                     Descrizione = xmlDoc.GetElementsByTagName("Descrizione")[i].InnerText;
 
