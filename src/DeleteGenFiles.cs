@@ -49,12 +49,12 @@ namespace DocNet
 
         public static void DelFiles()
         {
-            string myDocumentsPath = DocNet.Properties.Settings.Default.pathGeneratedFiles;
+            string pathGeneratedFiles = DocNet.Properties.Settings.Default.pathGeneratedFiles;
             // Negated so AddDays goes back; with the default 30, files last accessed more than 30
             // days ago are deleted.
             int dayToDel = DocNet.Properties.Settings.Default.dayToDelFiles * -1;
 
-            string[] fileName = System.IO.Directory.GetFiles(myDocumentsPath);
+            string[] fileName = System.IO.Directory.GetFiles(pathGeneratedFiles);
             foreach (string x in fileName)
             {
                 System.IO.FileInfo f = new System.IO.FileInfo(x);

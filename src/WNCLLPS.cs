@@ -43,29 +43,29 @@ namespace DocNet
                 XmlNodeList Articoli = xmlDoc.LastChild.SelectNodes("Corpo/Articoli/Articolo");
                 // An ExpandoObject viewed as a dictionary lets field names be built at run time,
                 // one key per merge field in the template.
-                IDictionary<string, object> listaArticoli = new ExpandoObject();
-                listaArticoli.Add("NomeDocumento", DateTime.Now.ToString("yyyyMMdd"));
+                IDictionary<string, object> listaSostituzioni = new ExpandoObject();
+                listaSostituzioni.Add("NomeDocumento", DateTime.Now.ToString("yyyyMMdd"));
                 // Each header element is required: a missing one yields null and InnerText throws,
                 // which aborts the whole merge.
-                listaArticoli.Add("CodiceCliente", intestazione.SelectSingleNode("CodiceCliente").InnerText);
-                listaArticoli.Add("Cliente", intestazione.SelectSingleNode("Cliente").InnerText );
-                listaArticoli.Add("Descrizione", intestazione.SelectSingleNode("Descrizione").InnerText);
-                listaArticoli.Add("Indirizzo", intestazione.SelectSingleNode("Indirizzo").InnerText);
-                listaArticoli.Add("Cap", intestazione.SelectSingleNode("Cap").InnerText);
-                listaArticoli.Add("Localita", intestazione.SelectSingleNode("Localita").InnerText);
-                listaArticoli.Add("Provincia", intestazione.SelectSingleNode("Provincia").InnerText);
-                listaArticoli.Add("CF", intestazione.SelectSingleNode("CF").InnerText);
-                listaArticoli.Add("PIva", intestazione.SelectSingleNode("PIva").InnerText);
-                listaArticoli.Add("Telefono", intestazione.SelectSingleNode("Telefono").InnerText);
-                listaArticoli.Add("Fax", intestazione.SelectSingleNode("Fax").InnerText);
-                listaArticoli.Add("Nazione", intestazione.SelectSingleNode("Nazione").InnerText);
-                listaArticoli.Add("AttenzioneDi", intestazione.SelectSingleNode("AttenzioneDi").InnerText);
-                listaArticoli.Add("Data", intestazione.SelectSingleNode("Data").InnerText);
+                listaSostituzioni.Add("CodiceCliente", intestazione.SelectSingleNode("CodiceCliente").InnerText);
+                listaSostituzioni.Add("Cliente", intestazione.SelectSingleNode("Cliente").InnerText );
+                listaSostituzioni.Add("Descrizione", intestazione.SelectSingleNode("Descrizione").InnerText);
+                listaSostituzioni.Add("Indirizzo", intestazione.SelectSingleNode("Indirizzo").InnerText);
+                listaSostituzioni.Add("Cap", intestazione.SelectSingleNode("Cap").InnerText);
+                listaSostituzioni.Add("Localita", intestazione.SelectSingleNode("Localita").InnerText);
+                listaSostituzioni.Add("Provincia", intestazione.SelectSingleNode("Provincia").InnerText);
+                listaSostituzioni.Add("CF", intestazione.SelectSingleNode("CF").InnerText);
+                listaSostituzioni.Add("PIva", intestazione.SelectSingleNode("PIva").InnerText);
+                listaSostituzioni.Add("Telefono", intestazione.SelectSingleNode("Telefono").InnerText);
+                listaSostituzioni.Add("Fax", intestazione.SelectSingleNode("Fax").InnerText);
+                listaSostituzioni.Add("Nazione", intestazione.SelectSingleNode("Nazione").InnerText);
+                listaSostituzioni.Add("AttenzioneDi", intestazione.SelectSingleNode("AttenzioneDi").InnerText);
+                listaSostituzioni.Add("Data", intestazione.SelectSingleNode("Data").InnerText);
                 // These three are read with GetElementsByTagName, so they may sit anywhere in the
                 // document; the first match wins.
-                listaArticoli.Add("Pagamento", xmlDoc.GetElementsByTagName("Pagamento")[0].InnerText);
-                listaArticoli.Add("Sconti", xmlDoc.GetElementsByTagName("Sconti")[0].InnerText);
-                listaArticoli.Add("Firma", xmlDoc.GetElementsByTagName("Firma")[0].InnerText);
+                listaSostituzioni.Add("Pagamento", xmlDoc.GetElementsByTagName("Pagamento")[0].InnerText);
+                listaSostituzioni.Add("Sconti", xmlDoc.GetElementsByTagName("Sconti")[0].InnerText);
+                listaSostituzioni.Add("Firma", xmlDoc.GetElementsByTagName("Firma")[0].InnerText);
 
                 string descrizione = string.Empty;
                 string composizione = string.Empty;
@@ -81,8 +81,8 @@ namespace DocNet
 
                     // Add throws on a duplicate key, so every name built in these loops must be
                     // unique across the whole dictionary.
-                    listaArticoli.Add("DESCRIZIONE" + i.ToString(), descrizione);
-                    listaArticoli.Add("COMPOSIZIONE" + i.ToString(), composizione);
+                    listaSostituzioni.Add("DESCRIZIONE" + i.ToString(), descrizione);
+                    listaSostituzioni.Add("COMPOSIZIONE" + i.ToString(), composizione);
 
                     XmlNodeList LivelliPrz = articolo.SelectNodes("LivelliPrz/Livello");
 
@@ -95,10 +95,10 @@ namespace DocNet
                         var livello = LivelliPrz[l];
                         string indici = i.ToString() + (l < 10 ? "" : "_") + l.ToString();
 
-                        listaArticoli.Add("PREZZO" + indici, livello.SelectSingleNode("Prezzo").InnerText);
-                        listaArticoli.Add("COLORE" + indici, livello.SelectSingleNode("Colore").InnerText);
-                        listaArticoli.Add("INIZIOVAL" + indici, livello.SelectSingleNode("DataInizioVal").InnerText);
-                        listaArticoli.Add("FINEVAL" + indici, livello.SelectSingleNode("DataFineVal").InnerText);
+                        listaSostituzioni.Add("PREZZO" + indici, livello.SelectSingleNode("Prezzo").InnerText);
+                        listaSostituzioni.Add("COLORE" + indici, livello.SelectSingleNode("Colore").InnerText);
+                        listaSostituzioni.Add("INIZIOVAL" + indici, livello.SelectSingleNode("DataInizioVal").InnerText);
+                        listaSostituzioni.Add("FINEVAL" + indici, livello.SelectSingleNode("DataFineVal").InnerText);
                     }
                 }
 
@@ -112,11 +112,11 @@ namespace DocNet
                     // Blank contact values become a single space, presumably so the field counts
                     // as filled; the empty-paragraph and unused-field cleanup below then leaves
                     // the line in place.
-                    listaArticoli.Add("RIntestatario" + i.ToString(), TestoOppure(referente, "RIntestatario", " "));
-                    listaArticoli.Add("RTelefono" + i.ToString(), TestoOppure(referente, "RTelefono", " "));
-                    listaArticoli.Add("RFax" + i.ToString(), TestoOppure(referente, "RFax", " "));
-                    listaArticoli.Add("RMobile" + i.ToString(), TestoOppure(referente, "RMobile", " "));
-                    listaArticoli.Add("REmail" + i.ToString(), TestoOppure(referente, "REmail", " "));
+                    listaSostituzioni.Add("RIntestatario" + i.ToString(), TestoOppure(referente, "RIntestatario", " "));
+                    listaSostituzioni.Add("RTelefono" + i.ToString(), TestoOppure(referente, "RTelefono", " "));
+                    listaSostituzioni.Add("RFax" + i.ToString(), TestoOppure(referente, "RFax", " "));
+                    listaSostituzioni.Add("RMobile" + i.ToString(), TestoOppure(referente, "RMobile", " "));
+                    listaSostituzioni.Add("REmail" + i.ToString(), TestoOppure(referente, "REmail", " "));
                 }
 
                 //AGENTI
@@ -126,17 +126,17 @@ namespace DocNet
                 {
                     var agenti = Agenti[i];
 
-                    listaArticoli.Add("ADescrizione" + i.ToString(), TestoOppure(agenti, "ADescrizione", " "));
-                    listaArticoli.Add("AIndirizzo" + i.ToString(), TestoOppure(agenti, "AIndirizzo", " "));
+                    listaSostituzioni.Add("ADescrizione" + i.ToString(), TestoOppure(agenti, "ADescrizione", " "));
+                    listaSostituzioni.Add("AIndirizzo" + i.ToString(), TestoOppure(agenti, "AIndirizzo", " "));
                     // ACap alone falls back to an empty string, so a blank postcode is treated
                     // like any other empty value by the cleanup options.
-                    listaArticoli.Add("ACap" + i.ToString(), TestoOppure(agenti, "ACap", ""));
-                    listaArticoli.Add("ALocalita" + i.ToString(), TestoOppure(agenti, "ALocalita", " "));
-                    listaArticoli.Add("ATelefono" + i.ToString(), TestoOppure(agenti, "ATelefono", " "));
-                    listaArticoli.Add("AFax" + i.ToString(), TestoOppure(agenti, "AFax", " "));
-                    listaArticoli.Add("AMobile" + i.ToString(), TestoOppure(agenti, "AMobile", " "));
-                    listaArticoli.Add("AEmail" + i.ToString(), TestoOppure(agenti, "AEmail", " "));
-                    listaArticoli.Add("AWeb" + i.ToString(), TestoOppure(agenti, "AWeb", " "));
+                    listaSostituzioni.Add("ACap" + i.ToString(), TestoOppure(agenti, "ACap", ""));
+                    listaSostituzioni.Add("ALocalita" + i.ToString(), TestoOppure(agenti, "ALocalita", " "));
+                    listaSostituzioni.Add("ATelefono" + i.ToString(), TestoOppure(agenti, "ATelefono", " "));
+                    listaSostituzioni.Add("AFax" + i.ToString(), TestoOppure(agenti, "AFax", " "));
+                    listaSostituzioni.Add("AMobile" + i.ToString(), TestoOppure(agenti, "AMobile", " "));
+                    listaSostituzioni.Add("AEmail" + i.ToString(), TestoOppure(agenti, "AEmail", " "));
+                    listaSostituzioni.Add("AWeb" + i.ToString(), TestoOppure(agenti, "AWeb", " "));
                 }
 
                 // A single entry maps the client name to the template; the output file takes its
@@ -158,7 +158,7 @@ namespace DocNet
                     | MailMergeClearOptions.RemoveEmptyParagraphs
                     | MailMergeClearOptions.RemoveUnusedRegions;
 
-                    document.MailMerge.Execute(listaArticoli);
+                    document.MailMerge.Execute(listaSostituzioni);
 
                     // An empty extension falls back to .docx, which also sets the save format.
                     if (string.IsNullOrEmpty(ext))
