@@ -21,7 +21,6 @@ namespace DocNet
             Boolean errors = false;
 
             //Verifica che il file abbia le giuste estensioni
-            FileStream fs = new FileStream(XMLFilePath, FileMode.Open, FileAccess.Read);
             XmlDocument xmlDoc = new XmlDocument();
 
             // The comparison is case-sensitive, so .XML is rejected.
@@ -31,7 +30,6 @@ namespace DocNet
                 
                     Logs.WriteLog(Enums.enmErrorsType.alert.ToString(), $"{XMLFilePath} is not an.xml file!");
 
-                fs.Dispose();
                 return Tuple.Create<bool,XmlDocument>(false, xmlDoc);
             }
             else if (Path.GetExtension(XSDFilePath) != ".xsd")
@@ -39,7 +37,6 @@ namespace DocNet
                 MessageBox.Show($"{XSDFilePath} is not an.xsd file!");
 
                 Logs.WriteLog(Enums.enmErrorsType.alert.ToString(), $"{XSDFilePath} is not an.xsd file!");
-                fs.Dispose();
                 return Tuple.Create<bool, XmlDocument>(false, xmlDoc);
             }
 
@@ -52,6 +49,7 @@ namespace DocNet
            
 
             XDocument doc = new XDocument();
+            FileStream fs = new FileStream(XMLFilePath, FileMode.Open, FileAccess.Read);
 
             try
             {
