@@ -1,6 +1,7 @@
 using System.Net;
 using System;
 using System.Diagnostics;
+using System.IO;
 
 namespace DocNet
 {
@@ -36,6 +37,15 @@ namespace DocNet
                 Process.Start("xdg-open", "\"" + path + "\"");
             else
                 Process.Start(path);
+        }
+
+        /// <summary>
+        /// Replaces each character that a file name cannot hold, such as a path separator, with an
+        /// underscore.
+        /// </summary>
+        public static string ValidFileName(string name)
+        {
+            return string.Join("_", name.Split(Path.GetInvalidFileNameChars()));
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Dynamic;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.IO;
 using System.Xml;
 using SautinSoft.Document;
 using SautinSoft.Document.MailMerging;
@@ -165,9 +164,8 @@ namespace DocNet
                         ext = ".docx";
 
                     // The name is client and date only, so a second run on the same day for the
-                    // same client overwrites the earlier file; a character that a file name cannot
-                    // hold, such as a path separator, becomes an underscore.
-                    string filename = $"{string.Join("_", entry.Key.Split(Path.GetInvalidFileNameChars()))}-{DateTime.Now.ToString("yyyyMMdd")}{ext}";
+                    // same client overwrites the earlier file.
+                    string filename = $"{Utility.ValidFileName(entry.Key)}-{DateTime.Now.ToString("yyyyMMdd")}{ext}";
                     document.Save(pathGeneratedFiles + filename);
                     // Opens the saved file with the program the shell associates with its
                     // extension.

@@ -2,7 +2,6 @@ using System;
 using System.Dynamic;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.IO;
 using System.Xml;
 using SautinSoft.Document;
 using System.Windows.Forms;
@@ -93,9 +92,8 @@ namespace DocNet
                     ext = ".docx";
 
                 // Same naming rule as the header value NomeDocumento, so one file per client per
-                // day; a rerun overwrites it. A character that a file name cannot hold becomes an
-                // underscore.
-                string filename = $"{string.Join("_", entry.Key.Split(Path.GetInvalidFileNameChars()))}-{myData.NomeDocumento}{ext}";
+                // day; a rerun overwrites it.
+                string filename = $"{Utility.ValidFileName(entry.Key)}-{myData.NomeDocumento}{ext}";
                 document.Save(pathGeneratedFiles + filename);
                 Utility.OpenFile(pathGeneratedFiles + filename);
 
